@@ -2,7 +2,7 @@
  * Numbers every outcome the license manager reports, from OK through command, connection,
  * per-operation and service failures. The numbers travel as the integer in ERROR:n<EOF> replies
  * and ErrorCodeParser casts them straight back, so an existing value must keep its number. Values
- * run without gaps from 0 to 86.
+ * run without gaps from 0 to 90.
  */
 namespace ZenriLio
 {
@@ -117,10 +117,15 @@ namespace ZenriLio
         CannotActivateService = 84,
         //Notifications
         InitializationFailed = 85,
+        PortAlreadyInUse = 86,
+        // Moving licences
+        NoError = 87,
+        RequestReactivationPackage = 88,
+        ErrorPackageType = 89,
         /// <summary>
-        /// The last value; a new code placed after it with the next number, 87, leaves every
+        /// The last value; a new code placed after it with the next number, 91, leaves every
         /// existing number unchanged.
         /// </summary>
-        PortAlreadyInUse = 86,
+        ErrorCorruptLicensePackage = 90,
     }
 }
