@@ -97,7 +97,7 @@ namespace NLT.Tests
         }
 
         [Fact]
-        public void ReportNlclCfgAndProxySettingsAreWritten()
+        public void ReportAndNlclCfgAreWritten()
         {
             var client = m_service.Connect();
             var reports = Directory.CreateDirectory(TempPath("reports")).FullName;
@@ -105,12 +105,6 @@ namespace NLT.Tests
             Assert.Contains(File.ReadAllLines(Path.Combine(reports, "licenses.csv")), l => l.StartsWith("SRV-1001,"));
 
             Assert.Contains("PORT=" + ServiceFixture.Port, client.CreateNLCLcfg());
-
-            var proxy = new[] { "proxy.example", "3128", "user", "secret" };
-            Assert.Equal(ErrorCode.OK, client.SetProxySettings(proxy));
-            string[] read;
-            Assert.Equal(ErrorCode.OK, client.GetProxySettings(out read));
-            Assert.Equal(proxy, read);
         }
 
         [Fact]

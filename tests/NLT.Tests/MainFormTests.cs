@@ -20,14 +20,14 @@ namespace NLT.Tests
             m_service = service;
         }
 
-        private static T Field<T>(MainForm form, string name)
+        private static T Field<T>(Form form, string name)
         {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        private static void Call(MainForm form, string name, params object[] args)
+        private static void Call(Form form, string name, params object[] args)
         {
-            typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
         }
 
         private static string Text(MainForm form, string resource)
@@ -126,6 +126,24 @@ namespace NLT.Tests
                 Call(form, "clearLogToolStripMenuItem_Click", null, null);
                 Assert.Equal(Text(form, "IDS_LABEL_NO_LOG"), label.Text);
                 Assert.Equal(Color.ForestGreen, label.ForeColor);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationShowsTheProxySettingsItSaved()
+        {
+            var client = m_service.Connect();
+            var resources = new System.Resources.ResourceManager("NLT.Properties.Resources", typeof(MainForm).Assembly);
+            using (var dialog = new SettingsDialog(client, resources))
+            {
+                Field<TextBox>(dialog, "textBoxAddress").Text = "proxy.example";
+                Field<TextBox>(dialog, "textBoxPort").Text = "3128";
+                Call(dialog, "buttonOK_Click", null, null);
+            }
+            using (var dialog = new SettingsDialog(client, resources))
+            {
+                Assert.Equal("proxy.example", Field<TextBox>(dialog, "textBoxAddress").Text);
+                Assert.Equal("3128", Field<TextBox>(dialog, "textBoxPort").Text);
             }
         }
 
