@@ -51,6 +51,16 @@ namespace NLT.Tests
             return form;
         }
 
+        /// <summary>
+        /// OCR Server with the last licence type, Fixed Volume.
+        /// </summary>
+        private static void ShowFixedVolumeServerLicences(MainForm form)
+        {
+            Field<ComboBox>(form, "cbxProducts").SelectedItem = "OCR Server";
+            var types = Field<ComboBox>(form, "cbxLicenseType");
+            types.SelectedIndex = types.Items.Count - 1;
+        }
+
         [Fact]
         public void OpensConnectedWithTheStoreAndTheFeaturesOfTheFirstLicence()
         {
@@ -73,9 +83,7 @@ namespace NLT.Tests
             var contents = Packages.Read(path, out supported);
             using (var form = Open())
             {
-                Field<ComboBox>(form, "cbxProducts").SelectedItem = "OCR Server";
-                var types = Field<ComboBox>(form, "cbxLicenseType");
-                types.SelectedIndex = types.Items.Count - 1;
+                ShowFixedVolumeServerLicences(form);
                 Call(form, "loadLicense", contents);
 
                 Assert.True(File.Exists(m_service.StorePath("TST-9001")));
@@ -90,9 +98,7 @@ namespace NLT.Tests
         {
             using (var form = Open())
             {
-                Field<ComboBox>(form, "cbxProducts").SelectedItem = "OCR Server";
-                var types = Field<ComboBox>(form, "cbxLicenseType");
-                types.SelectedIndex = types.Items.Count - 1;
+                ShowFixedVolumeServerLicences(form);
                 var list = Field<ListView>(form, "listViewLicenses");
                 var evaluation = list.Items.Cast<ListViewItem>().Single(i => i.Text == "SRV-1002");
                 var standard = list.Items.Cast<ListViewItem>().Single(i => i.Text == "SRV-1001");

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -16,7 +17,7 @@ namespace NLT.Tests
     /// </summary>
     public sealed class ServiceFixture : IDisposable
     {
-        public const int Port = 8124;
+        public static readonly int Port = int.Parse(ConfigurationManager.AppSettings["ServicePort"]);
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "nlt-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string m_service;
         private Process m_process;
