@@ -11,11 +11,11 @@ namespace NLT.Tests
     /// </summary>
     public static class Packages
     {
-        public static string License(string serial, string product = "OCR Server", string type = "Standard", bool oem = false)
+        public static string License(string serial)
         {
-            return string.Format("<License><Serial>{0}</Serial><SKU>SRV-STD</SKU><Product>{1}</Product><Version>5.0</Version>" +
-                "<Type>{2}</Type><OEM>{3}</OEM><Model>FixedVolume</Model><Expiration>2027-12-31</Expiration>" +
-                "<Features><Feature>Server</Feature></Features></License>", serial, product, type, oem ? "true" : "false");
+            return string.Format("<License><Serial>{0}</Serial><SKU>SRV-STD</SKU><Product>OCR Server</Product><Version>5.0</Version>" +
+                "<Type>Standard</Type><OEM>false</OEM><Model>FixedVolume</Model><Expiration>2027-12-31</Expiration>" +
+                "<Features><Feature>Server</Feature></Features></License>", serial);
         }
 
         public static string Write(string path, string type, int version, params string[] serials)
