@@ -477,14 +477,14 @@ namespace NLT
 
             // Assigning SelectedIndex raises cbxLicenseType_SelectedIndexChanged, which itself
             // rebuilds the licence and usage lists, so the licence list can be rebuilt both here
-            // and by the caller. Because the old item is a separate instance from the new ones,
-            // the reference-based IndexOf decides which branch runs.
+            // and by the caller. The old item is a separate instance from the new ones, so the
+            // choice is found again by its Type.
             if (cbxLicenseType.Items.Count == 0)
                 cbxLicenseType.SelectedItem = null;
             else if (selItem == null)
                 cbxLicenseType.SelectedIndex = 0;
-            else if (cbxLicenseType.Items.IndexOf(selItem) > -1)
-                cbxLicenseType.SelectedIndex = cbxLicenseType.Items.IndexOf(selItem);
+            else if (cbxLicenseType.Items.Cast<LicenseTypeItem>().Any(i => i.Type == selItem.Type))
+                cbxLicenseType.SelectedIndex = cbxLicenseType.Items.Cast<LicenseTypeItem>().ToList().FindIndex(i => i.Type == selItem.Type);
             else
                 cbxLicenseType.SelectedIndex = 0;
 
@@ -701,6 +701,7 @@ namespace NLT
                     {
                         ListViewItem.ListViewSubItem statusToolTip = new ListViewItem.ListViewSubItem(item, "quota is over");
                         statusToolTip.Tag = 1;
+                        item.SubItems.Add(statusToolTip);
                     }
 
                     listViewUsage.Items.Add(item);
@@ -1024,7 +1025,7 @@ namespace NLT
                 }
             }
 
-            if (features.Contains("Server"))
+            if (features.Contains(GetFeatureDisplayName("Server")))
             {
                 UpdatePageCount(m_client.GetPageCount(serial));
             }
@@ -1533,7 +1534,8 @@ namespace NLT
 
         /// <summary>
         /// Deactivates each selected activated licence, reporting failures one by one. Any success
-        /// reloads the whole store instead of refreshing single serials.
+        /// reloads the whole store instead of refreshing single serials, then selects the first
+        /// licence again.
         /// </summary>
         private void deactivateToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -1562,6 +1564,7 @@ namespace NLT
                 if (bSuccess)
                 {
                     ReadLicenseDataFromStore();
+                    RefreshLicenseData(null);
                 }
                 this.Cursor = Cursors.Default;
             }
