@@ -31,8 +31,8 @@ namespace NLT
 
         /// <summary>
         /// Item object placed in cbxLicenseType; the combo box shows the text from ToString and the
-        /// code reads Type back. Equals is not overridden, so Items.IndexOf and Contains compare
-        /// these items by reference, not by Type.
+        /// code reads Type back. Equals compares Type, so Items.IndexOf finds the rebuilt item of
+        /// the type chosen before.
         /// </summary>
         private class LicenseTypeItem
         {
@@ -41,6 +41,16 @@ namespace NLT
             public LicenseTypeItem(LicenseType licenseType)
             {
                 Type = licenseType;
+            }
+
+            public override bool Equals(object obj)
+            {
+                return obj is LicenseTypeItem && ((LicenseTypeItem)obj).Type == Type;
+            }
+
+            public override int GetHashCode()
+            {
+                return Type.GetHashCode();
             }
 
             public override string ToString()
@@ -477,14 +487,14 @@ namespace NLT
 
             // Assigning SelectedIndex raises cbxLicenseType_SelectedIndexChanged, which itself
             // rebuilds the licence and usage lists, so the licence list can be rebuilt both here
-            // and by the caller. The old item is a separate instance from the new ones, so the
-            // choice is found again by its Type.
+            // and by the caller. The old item is a separate instance from the new ones; IndexOf
+            // finds the new item of the same Type.
             if (cbxLicenseType.Items.Count == 0)
                 cbxLicenseType.SelectedItem = null;
             else if (selItem == null)
                 cbxLicenseType.SelectedIndex = 0;
-            else if (cbxLicenseType.Items.Cast<LicenseTypeItem>().Any(i => i.Type == selItem.Type))
-                cbxLicenseType.SelectedIndex = cbxLicenseType.Items.Cast<LicenseTypeItem>().ToList().FindIndex(i => i.Type == selItem.Type);
+            else if (cbxLicenseType.Items.IndexOf(selItem) > -1)
+                cbxLicenseType.SelectedIndex = cbxLicenseType.Items.IndexOf(selItem);
             else
                 cbxLicenseType.SelectedIndex = 0;
 
