@@ -1191,10 +1191,10 @@ namespace NLT
         /// </summary>
         private void loadLicense(ZenriLio.PackageContents packageContents)
         {
-            String serailnumber = "";
+            String serialNumber = "";
             try
             {
-                serailnumber = m_client.LoadLicense(packageContents.Licenses.Values.FirstOrDefault());
+                serialNumber = m_client.LoadLicense(packageContents.Licenses.Values.FirstOrDefault());
             }
             catch (Exception)
             {
@@ -1206,10 +1206,10 @@ namespace NLT
 
             // After an exception the serial is still "", so that path also reaches the else
             // branch.
-            if (serailnumber.Length > 0)
+            if (serialNumber.Length > 0)
             {
                 List<String> serials = new List<String>();
-                serials.Add(serailnumber);
+                serials.Add(serialNumber);
                 RefreshLicenseData(serials);
                 toolStripStatusLabel1.Text = m_ResMgr.GetString("IDS_STS_LOAD_OK");
             }
@@ -1232,12 +1232,12 @@ namespace NLT
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                String serailnumber = m_client.DownloadLicense(dlForm.m_serialNumber);
+                String serialNumber = m_client.DownloadLicense(dlForm.m_serialNumber);
 
-                if (serailnumber.Length > 0)
+                if (serialNumber.Length > 0)
                 {
                     List<String> serials = new List<String>();
-                    serials.Add(serailnumber);
+                    serials.Add(serialNumber);
                     RefreshLicenseData(serials);
                     toolStripStatusLabel1.Text = m_ResMgr.GetString("IDS_STS_DOWNLOAD_OK");
                 }
