@@ -471,8 +471,7 @@ namespace NLT
 
 
             // Remember the current choice so it can be restored after the rebuild.
-            LicenseTypeItem selItem = cbxLicenseType.SelectedItem == null ?
-                null : (LicenseTypeItem)cbxLicenseType.SelectedItem;
+            LicenseTypeItem selItem = (LicenseTypeItem)cbxLicenseType.SelectedItem;
 
 
             cbxLicenseType.Items.Clear();
@@ -2091,9 +2090,9 @@ namespace NLT
                 case ControlItemTypes.ActivateLicense:
                     {
                         // Activate if the selected items do not contain any activated items
-                        foreach (var item in listViewLicenses.SelectedItems)
+                        foreach (ListViewItem item in listViewLicenses.SelectedItems)
                         {
-                            var selLicense = (LicenseManagerClient.LicenseInfo)((ListViewItem)item).Tag;
+                            var selLicense = (LicenseManagerClient.LicenseInfo)item.Tag;
                             if (selLicense.activated)
                             {
                                 isEnable = false;
@@ -2107,9 +2106,9 @@ namespace NLT
                 case ControlItemTypes.PrepareLicensesForManualActivation:
                     {
                         // Disable "Manual activation" menu, if at least one license is already activated
-                        foreach (var item in listViewLicenses.SelectedItems)
+                        foreach (ListViewItem item in listViewLicenses.SelectedItems)
                         {
-                            var selLicense = (LicenseManagerClient.LicenseInfo)((ListViewItem)item).Tag;
+                            var selLicense = (LicenseManagerClient.LicenseInfo)item.Tag;
                             if (selLicense.activated)
                             {
                                 isEnable = false;
@@ -2123,9 +2122,9 @@ namespace NLT
                 case ControlItemTypes.PrepareLicensesForOEMDistribution:
                     {
                         // Disable activation, if not activated or not OEM type
-                        foreach (var item in listViewLicenses.SelectedItems)
+                        foreach (ListViewItem item in listViewLicenses.SelectedItems)
                         {
-                            var selLicense = (LicenseManagerClient.LicenseInfo)((ListViewItem)item).Tag;
+                            var selLicense = (LicenseManagerClient.LicenseInfo)item.Tag;
                             if (!selLicense.activated || selLicense.nonoem)
                             {
                                 isEnable = false;
@@ -2139,9 +2138,9 @@ namespace NLT
                 case ControlItemTypes.PrepareLicensesForMoving:
                     {
                         // Disable it if there is any OEM or evaluation license
-                        foreach (var item in listViewLicenses.SelectedItems)
+                        foreach (ListViewItem item in listViewLicenses.SelectedItems)
                         {
-                            var selLicense = (LicenseManagerClient.LicenseInfo)((ListViewItem)item).Tag;
+                            var selLicense = (LicenseManagerClient.LicenseInfo)item.Tag;
                             if (!selLicense.nonoem || selLicense.type == "Evaluation")
                             {
                                 isEnable = false;
