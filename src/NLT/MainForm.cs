@@ -519,7 +519,7 @@ namespace NLT
                 return;
             }
 
-                String product = (cbxProducts.SelectedItem == null) ? "" : cbxProducts.SelectedItem.ToString();
+            String product = (cbxProducts.SelectedItem == null) ? "" : cbxProducts.SelectedItem.ToString();
             String version = (cbxVersions.SelectedItem == null) ? "" : cbxVersions.SelectedItem.ToString();
             ListViewItem itemToSelect = null;
 
@@ -585,10 +585,9 @@ namespace NLT
             {
                 if (itemToSelect != null)
                 {
-                    var itemSel = listViewLicenses.Items.IndexOf(itemToSelect);
                     // Selecting a row raises listViewLicenses_SelectedIndexChanged, which
                     // refreshes menus and the usage panel for that row.
-                    listViewLicenses.Items[itemSel].Selected = true;
+                    itemToSelect.Selected = true;
                 }
                 else
                 {
@@ -675,7 +674,6 @@ namespace NLT
                     item.SubItems.Add(string.Format("{0}/{1}/{2}", pi.PeriodEnd.Month, pi.PeriodEnd.Day, pi.PeriodEnd.Year));
                     item.SubItems.Add(pi.UsedPeriodPageCount.ToString());
 
-                    string statusText = "";
                     long pagesLeft = 0;
                     // Pages-left per model. Cloud: every period shows the same licence-wide
                     // remainder, never below 0. PPM: a period that already ended shows 0;
@@ -701,8 +699,7 @@ namespace NLT
                         }
                     }
 
-                    statusText = pagesLeft.ToString();
-                    item.SubItems.Add(statusText);
+                    item.SubItems.Add(pagesLeft.ToString());
                     // Last column shows the period's state enum name.
                     item.SubItems.Add(pi.State.ToString());
 
@@ -1729,7 +1726,7 @@ namespace NLT
                 var logTempDir = Path.Combine(Path.GetTempPath(), COMMONAPPDATARELATIVE);
                 Directory.CreateDirectory(logTempDir);
                 // Random().Next() gives a non-negative int, so names look like errorlog123456.txt.
-                var logTempFile = Path.Combine(logTempDir, string.Format(ERRORLOGFILENAME, new Random().Next().ToString()));
+                var logTempFile = Path.Combine(logTempDir, string.Format(ERRORLOGFILENAME, new Random().Next()));
                 File.WriteAllText(logTempFile, strErrorLogText);
                 Process.Start(logTempFile);
             }
